@@ -82,3 +82,23 @@ public class K4SieveProcessor<TFilterTerm, TSortTerm, TDbContext>
     {
     }
 }
+
+public class K4SieveProcessor<TSieveModel, TFilterTerm, TSortTerm, TDbContext>(
+    IOptions<SieveOptions> options,
+    TDbContext dbContext,
+    ISieveCustomSortMethods customSortMethods = null,
+    ISieveCustomFilterMethods customFilterMethods = null)
+    : SieveProcessor<TFilterTerm, TSortTerm>(options, customSortMethods, customFilterMethods)
+    where TDbContext : DbContext
+{
+    public K4SieveProcessor(
+        IOptions<SieveOptions> options,
+        TDbContext dbContext,
+        ISieveCustomFilterMethods customFilterMethods)
+        : this(options, dbContext, null, customFilterMethods)
+    {
+    }
+
+    protected override string GetSieveProperty<TEntity>(string name) =>
+        dbContext.Model.FindEntityType(typeof(TEntity))?.FindProperty(name)?.Name;
+}
